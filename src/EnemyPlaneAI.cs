@@ -57,9 +57,8 @@ public class EnemyPlaneAI : MonoBehaviour {
 	
 	void shoot () {
 		Debug.Log ("enemy is firing bullets");
-		// The loop runs numberOfBullectRounds + 1 times, so the default of 1 fires two pairs per
-		// volley.
-		for (var i = 0; i <= numberOfBullectRounds; i++) {
+		// The loop runs numberOfBullectRounds times, so the default of 1 fires one pair per volley.
+		for (var i = 0; i < numberOfBullectRounds; i++) {
 			GameObject instantiatedBulletLeft = (GameObject) Instantiate(bullet);
 			
 			instantiatedBulletLeft.transform.position = leftGunPosition.transform.position;

@@ -7,6 +7,7 @@ public class healthDisplay : MonoBehaviour {
 
 	public bool displayRestart ;
 	public GUISkin s1;
+	GameObject pause;
 
 	void Start () {
 
@@ -43,10 +44,9 @@ public class healthDisplay : MonoBehaviour {
 		bool myBoolean = true;
 		GUI.skin = s1;
 		
-		// Instantiates the high-score prefab on every GUI call once restart is shown, creating
-		// many copies.
-		if(displayRestart == myBoolean){
-			GameObject pause = (GameObject) Instantiate(Resources.Load("Hscores"));
+		// Instantiates the high-score prefab once restart is shown.
+		if(displayRestart == myBoolean && pause == null){
+			pause = (GameObject) Instantiate(Resources.Load("Hscores"));
 
 
 		}

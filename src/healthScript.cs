@@ -70,7 +70,8 @@ public class healthScript : MonoBehaviour {
 			{
 				Instantiate(shockwave,transform.position,transform.rotation);
 			}
-			// Every death, including the player's own, adds 50 to the score.
+			// Only an enemy's death adds 50 to the score.
+			if(gameObject.tag == "enemy")
 			score.b+= 50;
 			cameraScript.shakeAmount = 20;
 		}

@@ -83,22 +83,15 @@ public class playerPlaneControl : MonoBehaviour {
 		bool missileBool = false;
 		bool machineGun = false;
 
-		// Only the last touch decides the fire mode, since each touch overwrites both flags.
+		// Each touch sets only the flag of the icon it hits.
 		foreach (Touch touch in Input.touches) {
 			if (missile.HitTest(touch.position))
 			{
-				machineGun = false;
 				missileBool= true;
 			}
 			else if (machine.HitTest(touch.position))
 			{
-				missileBool = false;
 				machineGun = true;
-			}
-			else
-			{
-				missileBool = false;
-				machineGun = false;
 			}
 
 		}
