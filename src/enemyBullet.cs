@@ -8,8 +8,8 @@ public class enemyBullet : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Uses Time.deltaTime, so enemy bullets move 5 units per second regardless of frame rate.
-		transform.position = new Vector3(transform.position.x ,transform.position.y, transform.position.z - Time.deltaTime*5);
+		// Moves along the aimed forward at 5 units per second regardless of frame rate.
+		transform.Translate(Vector3.forward*(Time.deltaTime*5),Space.Self);
 		
 		if(transform.position.z <-13){
 			

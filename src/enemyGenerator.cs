@@ -21,8 +21,7 @@ public class enemyGenerator : MonoBehaviour {
 
 	}
 	void Awake () {
-		// The interval is drawn once: an integer Range(3,4) always gives 3, so enemies spawn every
-		// 3 seconds after 7.
-		InvokeRepeating("generateNewEnemy",7,Random.Range (3,4)); // Funtion, delay, time between
+		// The interval is drawn once, between 3 and 4 seconds, and enemies spawn at it after 7.
+		InvokeRepeating("generateNewEnemy",7,Random.Range (3f,4f)); // Funtion, delay, time between
 	}
 }

@@ -2,11 +2,12 @@ using UnityEngine;
 
 [System.Serializable]
 public class scrollGuiContainer : MonoBehaviour {
+	float startTime;
 	void Start () {
+		startTime = Time.time;
 
 		float initPosition = Random.Range(1f,2f)	;
-		// An integer Range(-1,1) returns only -1 or 0, so the start x is negative or zero.
-		float rand = initPosition * Random.Range(-1,1);
+		float rand = initPosition * Random.Range(-1f,1f);
 
 
 		Vector3 position = transform.position;
@@ -23,16 +24,16 @@ public class scrollGuiContainer : MonoBehaviour {
 	void Update () {
 
 		if(transform.position != Vector3.zero){
-			// Time.time/2 reaches 1 after two seconds of play, after which the position snaps to
-			// zero.
-			float x = Mathf.Lerp(transform.position.x,0, Time.time/2);
+			// The factor reaches 1 two seconds after the container starts, after which the position
+			// snaps to zero.
+			float x = Mathf.Lerp(transform.position.x,0, (Time.time - startTime)/2);
 
 			Vector3 position = transform.position;
 			float xRand = x;
 			position.x = xRand;
 			transform.position = position;
 
-			float y = Mathf.Lerp(transform.position.y,0, Time.time/2);
+			float y = Mathf.Lerp(transform.position.y,0, (Time.time - startTime)/2);
 
 
 			position = transform.position;

@@ -198,7 +198,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void GeneratorHidesAndSendsAnEnemyEveryThreeSecondsAfterSeven() {
+	public void GeneratorHidesAndSendsAnEnemyEveryThreeToFourSecondsAfterSeven() {
 		Load(1);
 		Run(415);
 		var generator = GameObject.Find("Enemy generator");
@@ -206,7 +206,7 @@ public class JobTests : IDisposable {
 		Assert.Equal(0, Count("enemy(Clone)"));
 		Run(10);
 		Assert.InRange(GameObject.FindGameObjectWithTag("enemy").transform.position.x, -0.1f, 0.1f);
-		Run(180);
+		Run(240);
 		Assert.Equal(2, Count("enemy(Clone)"));
 	}
 
@@ -250,14 +250,15 @@ public class JobTests : IDisposable {
 		var aim = bullets[0].rotation * Vector3.forward;
 		var toPlayer = (Plane.transform.position - bullets[0].position).normalized;
 		Assert.Equal(1, aim.x * toPlayer.x + aim.y * toPlayer.y + aim.z * toPlayer.z, 3);
-		float z = bullets[0].position.z;
+		var start = bullets[0].position;
 		Run(30);
-		Assert.Equal(z - 2.5f, bullets[0].position.z, 3);
+		Assert.Equal(0, (start + aim * 2.5f - bullets[0].position).sqrMagnitude, 5);
 		Run(12);
 		Assert.Equal(4, Count("enemy bullet(Clone)"));
 		Run(30);
 		Assert.True(bullets[0] == null);
 		var last = Spawn(enemy.GetComponent<EnemyPlaneAI>().bullet, -3, 3, -12.95f);
+		last.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Run(1);
 		Assert.True(last == null);
 	}
