@@ -15,14 +15,13 @@ public class MainMenu : MonoBehaviour {
 
 	void OnGUI()
 	{
-		bool myBoolean = true;
 		GUI.skin = s1;
 
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), logoTex , ScaleMode.StretchToFill, true, 0);
 
 		// Once Start Game sets the flag, the next GUI pass loads scene 1; the full-screen button
 		// only shows the loading text.
-		if(displayLoading == myBoolean){
+		if(displayLoading){
 			if(GUI.Button(new Rect(0,0,Screen.width,Screen.height), "Loading Game...")){}
 			Application.LoadLevel(1);
 

@@ -19,9 +19,8 @@ public class cameraScript : MonoBehaviour {
 	public virtual void animateCamera (){
 		// Moves the camera forward only until it reaches z = -12.3.
 		if((transform.position.z <= -12.3f)){
-			float zT = transform.position.z + speed;
 			Vector3 temp = transform.position;
-			temp.z = zT;
+			temp.z += speed;
 			transform.position = temp;}
 	}
 		

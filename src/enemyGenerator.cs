@@ -14,9 +14,7 @@ public class enemyGenerator : MonoBehaviour {
 
 		GameObject enemy =(GameObject) Instantiate(enemyprefab , transform.position , transform.rotation);
 		Vector3 tempPosition = enemy.transform.position;
-		float xPosition = enemy.transform.position.x + Random.Range(-0.1f,0.1f);
-	 	
-		tempPosition.x = xPosition; 
+		tempPosition.x += Random.Range(-0.1f,0.1f);
 		enemy.transform.position =  tempPosition;
 
 	}

@@ -41,11 +41,10 @@ public class healthDisplay : MonoBehaviour {
 		displayRestart = true;
 	}
 	public virtual void OnGUI () {
-		bool myBoolean = true;
 		GUI.skin = s1;
 		
 		// Instantiates the high-score prefab once restart is shown.
-		if(displayRestart == myBoolean && pause == null){
+		if(displayRestart && pause == null){
 			pause = (GameObject) Instantiate(Resources.Load("Hscores"));
 
 

@@ -9,16 +9,14 @@ public class hideMIssibleGui : MonoBehaviour {
 		// it returns to firstPos.
 		if(playerPlaneControl.seekerTime <= 0){
 			
-			float xT = firstPos;
 			Vector3 temp = transform.position;
-			temp.x = xT;
+			temp.x = firstPos;
 			transform.position = temp;
 		}
 
 		else{
-			float xT = 22.05f;
 			Vector3 temp = transform.position;
-			temp.x = xT;
+			temp.x = 22.05f;
 			transform.position = temp;
 		}
 

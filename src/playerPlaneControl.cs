@@ -36,8 +36,6 @@ public class playerPlaneControl : MonoBehaviour {
 	
 
 	void Update () {
-		bool isTrue = true;
-
 			// Publishes the player transform each frame for enemies and bullets to aim at.
 			playerTransform = transform;
 		if(Input.GetKey(KeyCode.LeftArrow) ||Input.GetKey(KeyCode.A) ||Joystick.position.x <= -0.1f)
@@ -52,10 +50,10 @@ public class playerPlaneControl : MonoBehaviour {
 	 
 		// Mouse mode overwrites keyboard and joystick steering with the cursor's horizontal
 		// position, from -0.5 to 0.5.
-		if(isMouse ==isTrue)
+		if(isMouse)
 			movement = Input.mousePosition.x /Screen.width -0.5f;
 
-		if(isMobile ==isTrue){
+		if(isMobile){
 			isMouse = false;
 		}
 
@@ -63,14 +61,11 @@ public class playerPlaneControl : MonoBehaviour {
 		// Keeps the plane's height within a narrow band of about 0.15 units.
 		movementUp = Mathf.Clamp(movementUp,1.462245f,1.61f);
 
-		float zAngle;
-
-
 		transform.position = new Vector3(movement,transform.position.y,transform.position.z);
 		transform.position = new Vector3(transform.position.x,movementUp,transform.position.z);
 		// Transform.rotation.z is a quaternion component, not an angle; the small random term adds
 		// a slight wobble.
-		zAngle = Mathf.SmoothDampAngle(transform.rotation.z,movement+Random.Range(-0.015f,0.015f),ref smoothVelocity, 0.2f); 
+		float zAngle = Mathf.SmoothDampAngle(transform.rotation.z,movement+Random.Range(-0.015f,0.015f),ref smoothVelocity, 0.2f); 
 		transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, zAngle);
 		Camera.main.transform.rotation = Quaternion.Euler(Camera.main.transform.rotation.x, Camera.main.transform.rotation.y, transform.rotation.z*-0.2f);
 		shoot();
@@ -79,7 +74,6 @@ public class playerPlaneControl : MonoBehaviour {
 	void shoot () {
 
 
-		bool value = true;
 		bool missileBool = false;
 		bool machineGun = false;
 
@@ -99,7 +93,7 @@ public class playerPlaneControl : MonoBehaviour {
 
 
 
-		if(Input.GetKey(KeyCode.Space)|| machineGun ==value){
+		if(Input.GetKey(KeyCode.Space)|| machineGun){
 
 			if(!shootaudio.isPlaying)
 			shootaudio.Play();
@@ -117,7 +111,7 @@ public class playerPlaneControl : MonoBehaviour {
 
 		else shootaudio.Pause();
 
-		if(Input.GetKey(KeyCode.W)|| missileBool ==value){
+		if(Input.GetKey(KeyCode.W)|| missileBool){
 
 			// The missile cooldown only counts down while the missile button is not held.
 			if(seekerTime <= 0){

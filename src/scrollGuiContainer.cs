@@ -11,13 +11,11 @@ public class scrollGuiContainer : MonoBehaviour {
 
 
 		Vector3 position = transform.position;
-		float xPat = rand;
-		position.x = xPat;
+		position.x = rand;
 		transform.position = position;
 
-		float yPat = initPosition;
 		position = transform.position;
-		position.y = yPat;
+		position.y = initPosition;
 		transform.position = position;
 	}
 	
@@ -29,16 +27,14 @@ public class scrollGuiContainer : MonoBehaviour {
 			float x = Mathf.Lerp(transform.position.x,0, (Time.time - startTime)/2);
 
 			Vector3 position = transform.position;
-			float xRand = x;
-			position.x = xRand;
+			position.x = x;
 			transform.position = position;
 
 			float y = Mathf.Lerp(transform.position.y,0, (Time.time - startTime)/2);
 
 
 			position = transform.position;
-			float yRand = y;
-			position.y = yRand;
+			position.y = y;
 			transform.position = position;
 		}
 		else this.enabled = false;

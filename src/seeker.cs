@@ -24,8 +24,7 @@ public class seeker : MonoBehaviour {
 	}
 
 	public virtual GameObject FindClosestEnemy () {
-		GameObject[] gos= new GameObject[]{};
-		gos = GameObject.FindGameObjectsWithTag("enemy");
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("enemy");
 		GameObject closest = null; 
 		var distance = Mathf.Infinity; 
 		// Distances are measured from 1.5 units ahead of the missile so targets in front are

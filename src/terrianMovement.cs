@@ -16,8 +16,7 @@ public class terrianMovement : MonoBehaviour {
 		if(health.health > 0){
 
 			Vector3 position = transform.position;
-			float zPosition  = transform.position.z - 0.1f;
-			position.z = zPosition;
+			position.z -= 0.1f;
 			transform.position = position;
 		
 		// Terrain scrolls back and, past z = -45, wraps to z = 35 with a random turn so the repeat
