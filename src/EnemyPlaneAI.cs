@@ -24,9 +24,9 @@ public class EnemyPlaneAI : MonoBehaviour {
 			// Eases the enemy's height toward the player's over about one second instead of
 			// snapping to it.
 			float yPosition = Mathf.SmoothDamp(transform.position.y,playerTrans.position.y,ref yVelocity,1);
-			Vector3 temPosition = transform.position;
-			temPosition.y = yPosition;
-			transform.position = temPosition;
+			Vector3 tempPosition = transform.position;
+			tempPosition.y = yPosition;
+			transform.position = tempPosition;
 
 
 			// The bank angle follows the player's x: at x = 0.4 the enemy rolls 8 degrees.

@@ -4,14 +4,14 @@ using UnityEngine;
 public class cameraScript : MonoBehaviour {
 	[System.NonSerialized]
 	 public static int shakeAmount = 0;
-	private Vector3 orignalPosition;
+	private Vector3 originalPosition;
 	public float speed = 0.01f ;
 	public GameObject guiContainer;
 	
 	void Start () {
 
 		// Must match the -12.3 z used by animateCamera and the reset check below.
-		orignalPosition = new Vector3(0,1.668984f,-12.3f);
+		originalPosition = new Vector3(0,1.668984f,-12.3f);
 		shakeAmount = 0;
 		if(guiContainer == null)
 			guiContainer = GameObject.FindGameObjectWithTag("GUI");
@@ -43,7 +43,7 @@ public class cameraScript : MonoBehaviour {
 			// accumulated offset.
 			if(transform.position.z >= -12.3f)
 			{
-			transform.position = orignalPosition ;
+			transform.position = originalPosition ;
 			guiContainer.transform.position = Vector3.zero;
 			}
 		}

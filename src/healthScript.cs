@@ -72,7 +72,7 @@ public class healthScript : MonoBehaviour {
 			}
 			// Only an enemy's death adds 50 to the score.
 			if(gameObject.tag == "enemy")
-			score.b+= 50;
+			score.points+= 50;
 			cameraScript.shakeAmount = 20;
 		}
 	

@@ -281,7 +281,7 @@ public class JobTests : IDisposable {
 		Assert.Equal(1, Count("explosion(Clone)"));
 		Assert.Equal(1, Count("shockwave(Clone)"));
 		Assert.Equal(20, cameraScript.shakeAmount);
-		Assert.Equal(50, score.b);
+		Assert.Equal(50, score.points);
 	}
 
 	[Fact]
